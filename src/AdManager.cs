@@ -167,7 +167,7 @@ public class AdManager : MonoBehaviour
         {
             case ShowResult.Finished:
                 {
-                    PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("Coin") + 50);
+                    PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 50);
                     Analytics.CustomEvent("Rewarded Video Successufl");
                 }
                 break;

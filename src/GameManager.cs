@@ -33,6 +33,8 @@ public class GameManager : MonoBehaviour
     public Image loadingbar;
 
     public AudioSource BGMusic, buttontap;
+    public int coin;
+    public AudioSource coinsound;
     public GameObject timeout;
     public int timeleft;
     public Text CountDown1;

@@ -22,7 +22,7 @@ public class player : MonoBehaviour {
 	
 	void call()
 	{
-		GameManager.instence.LevelFail ();
+		GameManager.instance.levelfail ();
 	}
 	
 	void OnTriggerEnter(Collider other)
@@ -30,19 +30,19 @@ public class player : MonoBehaviour {
 		// Tags are checked independently; one collider could trigger several branches.
 		if ( other.tag == "fall" )
 		{
-			GameManager.instence.LevelFail();
+			GameManager.instance.levelfail();
 			Debug.Log ("in pool");
 		}
 		if ( other.tag == "finish" )
 		{
-			GameManager.instence.LevelComplete();
+			GameManager.instance.Levelcomplete();
 		}
 		if ( other.tag == "coin" )
 		{
 			// Deactivates the coin so it can't be counted twice.
 			other.gameObject.SetActive (false);
-			GameManager.instence.coin++;
-			GameManager.instence.coinsound.Play ();
+			GameManager.instance.coin++;
+			GameManager.instance.coinsound.Play ();
 		}
 	}
 }
