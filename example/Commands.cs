@@ -32,9 +32,9 @@ public static class Commands
                 case "key": Engine.Hold(Enum.Parse<KeyCode>(words[1])); break;
                 case "tap": Engine.Tap(Number(words[1]), Number(words[2])); break;
                 case "enter":
-                    var trigger = Find(words[1]);
-                    trigger.SendMessage("OnTriggerEnter", Bike().GetComponent<Collider>());
-                    Bike().SendMessage("OnTriggerEnter", trigger.GetComponent<Collider>());
+                    GameObject trigger = Find(words[1]), bike = Bike();
+                    trigger.SendMessage("OnTriggerEnter", bike.GetComponent<Collider>());
+                    bike.SendMessage("OnTriggerEnter", trigger.GetComponent<Collider>());
                     break;
                 case "crash": Bike().AddComponent<AudioListener>(); break;
                 case "show": Show(); break;
