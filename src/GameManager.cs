@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
             print(timer);
             string niceTime = string.Format("{0:0}:{1:00}:{2:00}", hours, minutes, seconds);
             countdownText.text = niceTime;
-            // Once timer reaches 0, CountDown clamps it and calls levelfail.
+            // Once timer reaches 0, CountDown clamps it, stops the countdown and calls levelfail once.
             CountDown();
         }
 
@@ -162,6 +162,7 @@ public class GameManager : MonoBehaviour
         if (timer <= 0f)
         {
             timer = 0;
+            isStart = false;
             levelfail();
         }
     }

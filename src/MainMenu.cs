@@ -23,10 +23,12 @@ public class MainMenu : MonoBehaviour
     {
         Time.timeScale = 1;
         AdManager.instence.InitialAds();
+        MusicSlider.value = PlayerPrefs.GetFloat("Music", MusicSlider.value);
+        SoundSlider.value = PlayerPrefs.GetFloat("Sound", SoundSlider.value);
         PlayerPrefs.SetInt("Sounds", 1);
         PlayerPrefs.SetInt("Music", 1);
-        // Slider values are saved at Start and again every frame. The other scenes read these keys
-        // for their volumes.
+        // Sliders start from the saved volumes, which are saved again at Start and every frame. The
+        // other scenes read these keys for their volumes.
         PlayerPrefs.SetFloat("Music", MusicSlider.value);
         PlayerPrefs.SetFloat("Sound", SoundSlider.value);
         BGMusic.volume = MusicSlider.value;

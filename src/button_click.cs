@@ -71,20 +71,26 @@ public class button_click : MonoBehaviour
         mm.volume = 0;
     }
     /// <summary>
-    /// Each scheme sets only its own key to 1; the other keys are not cleared.
+    /// Each scheme sets its own key to 1 and clears the other two, so only one stays selected.
     /// </summary>
     public void steeringwheel()
     {
         PlayerPrefs.SetInt("steering", 1);
+        PlayerPrefs.SetInt("tilt", 0);
+        PlayerPrefs.SetInt("keyboard", 0);
     }
     public void Tilt()
     {
         PlayerPrefs.SetInt("tilt", 1);
+        PlayerPrefs.SetInt("steering", 0);
+        PlayerPrefs.SetInt("keyboard", 0);
     }
 
      public void Btn()
     {
         PlayerPrefs.SetInt("keyboard", 1);
+        PlayerPrefs.SetInt("steering", 0);
+        PlayerPrefs.SetInt("tilt", 0);
     }
 
     public void ok()

@@ -223,7 +223,7 @@ namespace UnityEngine
         internal static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>();
         public static int GetInt(string key) => values.GetValueOrDefault(key) is int i ? i : 0;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static float GetFloat(string key) => values.GetValueOrDefault(key) is float f ? f : 0;
+        public static float GetFloat(string key, float defaultValue = 0) => values.GetValueOrDefault(key) is float f ? f : defaultValue;
         public static void SetFloat(string key, float value) => values[key] = value;
     }
 

@@ -77,6 +77,9 @@ public class GameTests
         Assert.Contains("url: https://play.google.com/store/apps/developer?id=", output.ToString());
         Play("click playgame");
         Assert.Equal("BikeSelection", Engine.Scene);
+        Play("click BackMethod");
+        Assert.Equal(0.5f, Find("MusicSlider").GetComponent<Slider>().value);
+        Assert.Equal(0.25f, PlayerPrefs.GetFloat("Sound"));
     }
 
     [Fact]
@@ -169,6 +172,9 @@ public class GameTests
         Play("wait 90");
         Assert.True(Shown("FailPanel"));
         Assert.Equal(0, Time.timeScale);
+        var ads = output.ToString().Length;
+        Play("click InitialAds", "wait 1");
+        Assert.DoesNotContain("ad: ", output.ToString().Substring(ads));
     }
 
     [Fact]
