@@ -169,19 +169,19 @@ public class GameManager : MonoBehaviour
     public void Homebtn()
     {
         AdManager.instence.ShowI_U_C();
-        StartCoroutine(LoadScene3());
+        StartCoroutine(LoadMainMenu());
         LoadingPanel.SetActive(true);
     }
     public void nextlevel()
     {
         AdManager.instence.ShowI_U_C();
-        StartCoroutine(LoadScene2());
+        StartCoroutine(LoadLevelSelection());
         LoadingPanel.SetActive(true);
     }
     public void Restart()
     {
         AdManager.instence.ShowI_U_C();
-        StartCoroutine(LoadScene1());
+        StartCoroutine(LoadGamePlay());
     }
     public void Restart1()
     {
@@ -223,7 +223,7 @@ public class GameManager : MonoBehaviour
     /// Load first, then restore timeScale, because the panels leave time frozen at 0. loadingbar is
     /// optional.
     /// </summary>
-    IEnumerator LoadScene3()
+    IEnumerator LoadMainMenu()
     {
         async = SceneManager.LoadSceneAsync("MainMenu");
         Time.timeScale = 1f;
@@ -240,7 +240,7 @@ public class GameManager : MonoBehaviour
 
         }
     }
-    IEnumerator LoadScene2()
+    IEnumerator LoadLevelSelection()
     {
         async = SceneManager.LoadSceneAsync("LevelSelection");
         Time.timeScale = 1f;
@@ -260,7 +260,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Unlike the other loaders, this one leaves timeScale unchanged.
     /// </summary>
-    IEnumerator LoadScene1()
+    IEnumerator LoadGamePlay()
     {
         Debug.Log("again");
         async = SceneManager.LoadSceneAsync("GamePlay");
@@ -278,7 +278,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    IEnumerator LoadScene4()
+    IEnumerator LoadGamePlay1()
     {
         Debug.Log("again");
         async = SceneManager.LoadSceneAsync("GamePlay 1");

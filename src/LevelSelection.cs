@@ -61,7 +61,7 @@ public class LevelSelection : MonoBehaviour
         PlayerPrefs.SetInt("Level", value);
 
         LoadingPanel.SetActive(true);
-        StartCoroutine(LoadScene1());
+        StartCoroutine(LoadGamePlay());
     }
 
     public void Back()
@@ -69,11 +69,11 @@ public class LevelSelection : MonoBehaviour
         AdManager.instence.ShowI_U_C();
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine(LoadScene2());
+        StartCoroutine(LoadModeSelection());
     }
 
 
-    IEnumerator LoadScene1()
+    IEnumerator LoadGamePlay()
     {
         async = SceneManager.LoadSceneAsync("GamePlay");
         Time.timeScale = 1f;
@@ -90,7 +90,7 @@ public class LevelSelection : MonoBehaviour
 
         }
     }
-    IEnumerator LoadScene2()
+    IEnumerator LoadModeSelection()
     {
         async = SceneManager.LoadSceneAsync("ModeSelection");
         Time.timeScale = 1f;

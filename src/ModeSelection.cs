@@ -34,7 +34,7 @@ public class ModeSelection : MonoBehaviour
         AdManager.instence.ShowI_U_C();
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine(LoadScene3());
+        StartCoroutine(LoadGamePlay1());
     }
     public void Mode2()
     {
@@ -42,19 +42,19 @@ public class ModeSelection : MonoBehaviour
         buttontap.Play();
         LoadingPanel.SetActive(true);
 
-        StartCoroutine(LoadScene1());
+        StartCoroutine(LoadLevelSelection());
     }
     public void Back()
     {
         AdManager.instence.ShowI_U_C();
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine(LoadScene2());
+        StartCoroutine(LoadBikeSelection());
     }
     /// <summary>
     /// Scene loaders restore timeScale to 1 and fill the optional loading bar.
     /// </summary>
-    IEnumerator LoadScene3()
+    IEnumerator LoadGamePlay1()
     {
         async = SceneManager.LoadSceneAsync("GamePlay 1");
         Time.timeScale = 1f;
@@ -72,7 +72,7 @@ public class ModeSelection : MonoBehaviour
         }
     }
 
-    IEnumerator LoadScene1()
+    IEnumerator LoadLevelSelection()
     {
         async = SceneManager.LoadSceneAsync("LevelSelection");
         Time.timeScale = 1f;
@@ -89,7 +89,7 @@ public class ModeSelection : MonoBehaviour
 
         }
     }
-    IEnumerator LoadScene2()
+    IEnumerator LoadBikeSelection()
     {
         async = SceneManager.LoadSceneAsync("BikeSelection");
         Time.timeScale = 1f;

@@ -194,20 +194,20 @@ public class RCCCarChange : MonoBehaviour
 
 
         }
-        StartCoroutine(LoadScene());
+        StartCoroutine(LoadModeSelection());
 
     }
 
     public void BackMethod()
     {
         AdManager.instence.ShowI_U_C();
-        StartCoroutine(LoadScene1());
+        StartCoroutine(LoadMainMenu());
         Loading.SetActive(true);
     }
     /// <summary>
     /// Scene loaders restore timeScale to 1 and fill the optional loading bar.
     /// </summary>
-    IEnumerator LoadScene()
+    IEnumerator LoadModeSelection()
     {
         async = SceneManager.LoadSceneAsync("ModeSelection");
         Time.timeScale = 1f;
@@ -224,7 +224,7 @@ public class RCCCarChange : MonoBehaviour
 
         }
     }
-    IEnumerator LoadScene1()
+    IEnumerator LoadMainMenu()
     {
         async = SceneManager.LoadSceneAsync("MainMenu");
         Time.timeScale = 1f;
